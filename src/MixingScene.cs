@@ -25,7 +25,7 @@ public class MixingScene : MonoBehaviour {
 
     void Start()
     {
-		RALNELOR.Instance.LogEvent("MixingScene");
+		DMAD.Instance.LogEvent("MixingScene");
 		AdsCalling.Instance.ShowInterstitial ();
 		// BowlId must be a valid child index of Bowl.
 		Bowl.transform.GetChild (GameManager.Instance.BowlId).gameObject.SetActive (true);
