@@ -127,7 +127,7 @@ public class iTween : MonoBehaviour
         {
             if (args.ContainsKey(Axes[i]))
             {
-                now[i] = from[i] + (to[i] - from[i]) * (float)t;
+                now[i] = from[i] * (1 - (float)t) + to[i] * (float)t;
             }
         }
         Write(now);
