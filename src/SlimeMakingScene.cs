@@ -17,6 +17,8 @@ public class SlimeMakingScene : MonoBehaviour {
     void Start()
     {
         DMAD.Instance.LogEvent("JellyMakingScene");
+        // A rewarded video watched to the end unlocks the stamp kept in btnId.
+        DMAD.Instance.RewardBasedVideoWatched = OpenBtn;
         // The stamp panel slides in at 1.1 seconds, after this 1-second move ends.
         iTween.MoveTo(Panel.transform.GetChild(1).gameObject, iTween.Hash("y", 2.2f, "time", 1f, "easetype", iTween.EaseType.linear));
 
