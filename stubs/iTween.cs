@@ -1,6 +1,7 @@
 // Stand-in for iTween, the tweening library that the scripts in src/ call, which can't be had here.
 // Written from its callers: each tween is a behaviour on the object it moves, so it runs in the
-// host's frames, pauses while its object is hidden and stops with it.
+// host's frames, pauses while its object is hidden and stops with it. It steps in LateUpdate, so a
+// tween started in an Update runs in that frame even when an Update starts one every frame.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -104,7 +105,7 @@ public class iTween : MonoBehaviour
         }
     }
 
-    void Update()
+    void LateUpdate()
     {
         if (stopped)
         {

@@ -63,8 +63,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Plays the frames that fall in the given span of game time. Each frame: Start for new
-        /// behaviours, then the clock moves on a step, Update runs, due Invokes and coroutines
-        /// resume, and what was destroyed or asked to load goes at its end.
+        /// behaviours, then the clock moves on a step, Update and LateUpdate run, due Invokes and
+        /// coroutines resume, and what was destroyed or asked to load goes at its end.
         /// </summary>
         public static void Play(double seconds)
         {
@@ -88,6 +88,10 @@ namespace UnityEngine
                     }
                 }
                 keyDown = null;
+                foreach (MonoBehaviour behaviour in Behaviours().ToList())
+                {
+                    behaviour.Call("LateUpdate", null);
+                }
                 foreach (Timer timer in timers.Where(t => t.Due <= now + Slack).OrderBy(t => t.Due).ToList())
                 {
                     if (timers.Remove(timer) && !timer.Owner.destroyed)
