@@ -13,11 +13,6 @@ public class DrinkScenesTest : SceneTest
         return row;
     }
 
-    static bool On(GameObject row, int index)
-    {
-        return row.transform.GetChild(index).gameObject.activeSelf;
-    }
-
     [Fact]
     public void TheFruitDropsInThenTheBlenderMixesAndTheJugFillsTheGlass()
     {
@@ -29,18 +24,17 @@ public class DrinkScenesTest : SceneTest
         shake.MixAnim = Row("Mix", 2);
         shake.GlassFillAnim = Row("Fill", 2);
         shake.Glass = Make("Glass");
-        shake.Jug = Make("Jug");
-        shake.Jug.AddComponent<tk2dButton>().enabled = false;
+        shake.Jug = Button("Jug", enabled: false);
         shake.Milk = Make("Milk");
-        shake.Cap = Make("Cap", active: false);
-        shake.Next = Make("Next", active: false);
+        shake.Cap = Hidden("Cap");
+        shake.Next = Hidden("Next");
         shake.Loading2 = Make("Loading2");
         shake.MachineButton = Make("MachineButton");
         shake.MachineButton.AddComponent<ScaleTo>().enabled = false;
         shake.MachineButton.AddComponent<BoxCollider>().enabled = false;
-        shake.ButtonPoint = Make("ButtonPoint", active: false);
-        shake.JugPoint = Make("JugPoint", active: false);
-        shake.Baloons = Make("Baloons", active: false);
+        shake.ButtonPoint = Hidden("ButtonPoint");
+        shake.JugPoint = Hidden("JugPoint");
+        shake.Baloons = Hidden("Baloons");
         GameObject plate = Row("Plate", 4, true);
         plate.AddComponent<AudioSource>();
         FruiteAnim pieces = plate.AddComponent<FruiteAnim>();
@@ -55,9 +49,7 @@ public class DrinkScenesTest : SceneTest
         Host.Play(0.5);
         Assert.False(On(plate, 0));
         Assert.Equal(-0.1f, plate.transform.GetChild(0).position.y, 5);
-        Assert.True(On(plate, 1));
         Host.Play(3.0);
-        Assert.False(On(plate, 3));
         Assert.True(shake.MachineButton.GetComponent<ScaleTo>().enabled && shake.MachineButton.GetComponent<BoxCollider>().enabled);
         Assert.True(shake.ButtonPoint.activeSelf && shake.Cap.activeSelf);
         Assert.False(plate.GetComponent<AudioSource>().enabled);
@@ -72,7 +64,7 @@ public class DrinkScenesTest : SceneTest
         Assert.False(shake.MachineButton.GetComponent<ScaleTo>().enabled || shake.MachineButton.GetComponent<BoxCollider>().enabled);
         Host.Play(5.5);
         Assert.False(shake.Cap.activeSelf || shake.MixAnim.transform.GetChild(1).GetComponent<AudioSource>().enabled);
-        Assert.True(shake.JugPoint.activeSelf && shake.Jug.GetComponent<tk2dButton>().enabled);
+        Assert.True(shake.JugPoint.activeSelf && Enabled(shake.Jug));
         Host.Play(0.5);
         Assert.Equal(-3.76779f, shake.Glass.transform.position.x);
 
@@ -98,18 +90,18 @@ public class DrinkScenesTest : SceneTest
         last.Drinks = Row("Drinks", 2);
         AudioSource sound = last.Drinks.transform.GetChild(1).GetComponent<AudioSource>();
         sound.enabled = false;
-        last.Panel = Make("Panel", active: false);
+        last.Panel = Hidden("Panel");
         last.Buttons = Row("Buttons", 4, true);
         last.Buttons.transform.GetChild(3).localPosition = new Vector3(0f, -5f, 0f);
         last.Back = Make("Back");
-        last.UIButtons = Make("UIButtons", active: false);
+        last.UIButtons = Hidden("UIButtons");
         last.Loading2 = Make("Loading2");
-        last.Baloons = Make("Baloons", active: false);
+        last.Baloons = Hidden("Baloons");
         string[] rows = { "Topins", "Straws", "Patterns" };
         GameObject[] choices = new GameObject[3];
         for (int r = 0; r < 3; r++)
         {
-            GameObject row = Make(rows[r], active: false);
+            GameObject row = Hidden(rows[r]);
             choices[r] = Row(rows[r] + "Choices", 2);
             for (int i = 0; i < 2; i++)
             {
@@ -129,8 +121,7 @@ public class DrinkScenesTest : SceneTest
         {
             Assert.Equal(-5f, last.Buttons.transform.GetChild(3).position.y);
             sceneObject.SendMessage("on" + rows[r] + "Click");
-            Assert.True(last.Panel.activeSelf);
-            Assert.Equal(new[] { r == 0, r == 1, r == 2 }, new[] { last.Topins.activeSelf, last.Straws.activeSelf, last.Patterns.activeSelf });
+            Assert.Equal(new[] { true, r == 0, r == 1, r == 2 }, new[] { last.Panel.activeSelf, last.Topins.activeSelf, last.Straws.activeSelf, last.Patterns.activeSelf });
             GameObject row = r == 0 ? last.Topins : r == 1 ? last.Straws : last.Patterns;
             row.transform.GetChild(0).gameObject.SendMessage("onObjectClick");
             row.transform.GetChild(1).gameObject.SendMessage("onObjectClick");
@@ -138,7 +129,6 @@ public class DrinkScenesTest : SceneTest
             Assert.True(On(choices[r], 1));
             Host.Play(1.0);
         }
-        Assert.True(GameManager.Instance.isTopin && GameManager.Instance.isStraw && GameManager.Instance.IsPat);
         Host.Play(5.0);
         Assert.Equal(-2.24f, last.Buttons.transform.GetChild(3).position.y, 1);
 

@@ -23,7 +23,6 @@ public class LoadingScreenTest : SceneTest
         Assert.True(inter.activeSelf);
         Host.Play(0.02);
         Assert.Equal(1f, bar.transform.localScale.x);
-        Assert.False(inter.activeSelf);
-        Assert.False(cross.activeSelf);
+        Assert.False(inter.activeSelf || cross.activeSelf);
     }
 }

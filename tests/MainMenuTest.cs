@@ -10,9 +10,9 @@ public class MainMenuTest : SceneTest
         GameObject menuObject = Make("MainMenu");
         MainMenu menu = menuObject.AddComponent<MainMenu>();
         menu.MusicButton = Make("MusicButton", menuObject);
-        menu.SoundOffButton = Make("SoundOffButton", menuObject, active: false);
-        menu.StarParticles = Make("StarParticles", menuObject, active: false);
-        menu.ExitMenu = Make("ExitMenu", menuObject, active: false);
+        menu.SoundOffButton = Hidden("SoundOffButton", menuObject);
+        menu.StarParticles = Hidden("StarParticles", menuObject);
+        menu.ExitMenu = Hidden("ExitMenu", menuObject);
         GameManager.Instance.isMute = true;
 
         Host.Play(0.1);

@@ -15,19 +15,19 @@ public class MixingToolsTest : SceneTest
             tool.AddComponent<tk2dSprite>();
             tool.AddComponent<tk2dButton>().enabled = false;
             tool.AddComponent<MeshRenderer>();
-            Make("Pour", tool, active: false);
-            Make("Beater", tool, active: false).AddComponent<Animator>().enabled = false;
+            Hidden("Pour", tool);
+            Hidden("Beater", tool).AddComponent<Animator>().enabled = false;
             DragCollide drag = tool.AddComponent<DragCollide>();
             drag.Id = id;
             drag.Posx = -2f;
             drag.Posy = -2f;
             drag.CollisionObject = bowl;
-            drag.TubeCapPouint = Make("CapPointer", active: false);
-            drag.MainPointer = Make("MainPointer", active: false);
-            drag.AnimObject = Make("Anim", active: false);
+            drag.TubeCapPouint = Hidden("CapPointer");
+            drag.MainPointer = Hidden("MainPointer");
+            drag.AnimObject = Hidden("Anim");
             drag.AnimObject.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
-            drag.NextTool = Make("NextTool", active: false);
-            drag.StarsParticle = Make("StarsParticle", active: false);
+            drag.NextTool = Hidden("NextTool");
+            drag.StarsParticle = Hidden("StarsParticle");
             drag.Stars = Make("Stars");
 
             Host.Play(1.02);
@@ -57,7 +57,7 @@ public class MixingToolsTest : SceneTest
             Assert.True(drag.AnimObject.activeSelf);
             if (id == 1 || id == 3)
             {
-                Assert.True(tool != null && tool.GetComponent<DragCollide>() == null && tool.GetComponent<tk2dButton>().enabled);
+                Assert.True(tool != null && tool.GetComponent<DragCollide>() == null && Enabled(tool));
                 Assert.False(drag.NextTool.activeSelf);
             }
             else

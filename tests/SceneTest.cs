@@ -30,20 +30,49 @@ public abstract class SceneTest
         return obj;
     }
 
-    /// <summary>
-    /// A button click: its message goes to the target, with the button, while the button is enabled.
-    /// </summary>
+    protected static GameObject Hidden(string name, GameObject parent = null)
+    {
+        return Make(name, parent, active: false);
+    }
+
+    // An object whose children are named by their index.
+    protected static GameObject Group(string name, int count, bool shown = false)
+    {
+        GameObject group = Make(name);
+        for (int i = 0; i < count; i++)
+        {
+            Make(i.ToString(), group, active: shown);
+        }
+        return group;
+    }
+
+    protected static GameObject Button(string name, GameObject parent = null, bool enabled = true, float x = 0f)
+    {
+        GameObject button = Make(name, parent, x);
+        button.AddComponent<tk2dButton>().enabled = enabled;
+        return button;
+    }
+
+    protected static bool Enabled(GameObject button)
+    {
+        return button.GetComponent<tk2dButton>().enabled;
+    }
+
+    protected static bool On(GameObject parent, int index)
+    {
+        return parent.transform.GetChild(index).gameObject.activeSelf;
+    }
+
+    // A click sends the button's message, with the button, to its target while it is enabled.
     protected static void Click(GameObject button, GameObject target, string message)
     {
-        if (button.GetComponent<tk2dButton>().enabled)
+        if (Enabled(button))
         {
             target.SendMessage(message, button);
         }
     }
 
-    /// <summary>
-    /// Presses the mouse on the object, moves it to x, y and lets go there.
-    /// </summary>
+    // Presses the mouse on the object, moves it to x, y and lets go there.
     protected static void Drag(GameObject obj, float x, float y)
     {
         Host.MouseDown(obj.transform.position);

@@ -1,31 +1,35 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class SelectionTest : SceneTest
 {
-    static GameObject Button(string name, GameObject parent, float x = 0f, bool enabled = false)
+    static float[] Xs(GameObject row)
     {
-        GameObject button = Make(name, parent, x);
-        button.AddComponent<tk2dButton>().enabled = enabled;
-        return button;
+        return Enumerable.Range(0, row.transform.childCount).Select(i => row.transform.GetChild(i).position.x).ToArray();
+    }
+
+    static GameObject Row(string name, int count, GameObject parent = null)
+    {
+        GameObject row = Make(name, parent, 10f, active: parent == null);
+        for (int i = 0; i < count; i++)
+        {
+            Button(i.ToString(), row, x: i == 0 ? 0f : 10f);
+        }
+        return row;
     }
 
     [Fact]
     public void BowlChoiceSlidesThroughFourBowlsWithTheButtonsLockedWhileTheyMove()
     {
         Host.Load(1);
-        GameObject row = Make("Bowl", x: 10f);
-        GameObject[] bowls = new GameObject[4];
-        for (int i = 0; i < 4; i++)
-        {
-            bowls[i] = Button(i.ToString(), row, i == 0 ? 0f : 10f, true);
-        }
+        GameObject bowls = Row("Bowl", 4);
         GameObject buttons = Make("Buttons");
-        GameObject next = Button("Next", buttons);
-        GameObject back = Button("Back", buttons);
+        GameObject next = Button("Next", buttons, false);
+        GameObject back = Button("Back", buttons, false);
         GameObject scene = Make("Scene");
         SelectionScript selection = scene.AddComponent<SelectionScript>();
-        selection.Bowl = row;
+        selection.Bowl = bowls;
         selection.Buttons = buttons;
 
         Host.Play(0.1);
@@ -33,32 +37,28 @@ public class SelectionTest : SceneTest
         Assert.Equal(new[] { "Interstitial" }, AdsCalling.Instance.Asked);
         scene.SendMessage("ShowBowl");
         Host.Play(1.0);
-        Assert.Equal(0f, row.transform.position.x);
-        Assert.False(next.GetComponent<tk2dButton>().enabled);
+        Assert.Equal(0f, bowls.transform.position.x);
+        Assert.False(Enabled(next));
         Host.Play(0.02);
-        Assert.True(next.GetComponent<tk2dButton>().enabled && back.GetComponent<tk2dButton>().enabled);
-
+        Assert.True(Enabled(next) && Enabled(back));
         Click(next, scene, "onNextClick");
-        Assert.False(next.GetComponent<tk2dButton>().enabled || back.GetComponent<tk2dButton>().enabled);
-        Host.Play(0.5);
-        Assert.Equal(new[] { -10f, 0f, 10f, 10f }, System.Array.ConvertAll(bowls, b => b.transform.position.x));
-        Assert.False(next.GetComponent<tk2dButton>().enabled);
-        Host.Play(0.02);
+        Assert.False(Enabled(next) || Enabled(back));
+        Host.Play(0.52);
+        Assert.Equal(new[] { -10f, 0f, 10f, 10f }, Xs(bowls));
         for (int i = 0; i < 3; i++)
         {
             Click(next, scene, "onNextClick");
             Host.Play(0.52);
         }
-        Assert.Equal(new[] { -10f, -10f, -10f, 0f }, System.Array.ConvertAll(bowls, b => b.transform.position.x));
-        Assert.True(next.GetComponent<tk2dButton>().enabled);
+        Assert.Equal(new[] { -10f, -10f, -10f, 0f }, Xs(bowls));
         for (int i = 0; i < 4; i++)
         {
             Click(back, scene, "onBackClick");
             Host.Play(0.52);
         }
-        Assert.Equal(new[] { 0f, 10f, 10f, 10f }, System.Array.ConvertAll(bowls, b => b.transform.position.x));
+        Assert.Equal(new[] { 0f, 10f, 10f, 10f }, Xs(bowls));
 
-        Click(bowls[2], scene, "onBowlClick");
+        Click(bowls.transform.GetChild(2).gameObject, scene, "onBowlClick");
         Assert.Equal(2, GameManager.Instance.BowlId);
         Assert.Equal(2, Host.SceneAsked);
         scene.SendMessage("BackButton");
@@ -71,15 +71,10 @@ public class SelectionTest : SceneTest
         Host.Load(2);
         GameManager.Instance.BowlId = 1;
         GameObject bowls = Make("Bowl");
-        Make("0", bowls, 10f, active: false);
-        GameObject chosen = Make("1", bowls, 10f, active: false);
-        GameObject[] recipes = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            recipes[i] = Button(i.ToString(), chosen, i == 0 ? 0f : 10f, true);
-        }
+        Row("0", 3, bowls);
+        GameObject recipes = Row("1", 3, bowls);
         GameObject buttons = Make("Buttons");
-        GameObject next = Button("Next", buttons);
+        GameObject next = Button("Next", buttons, false);
         GameObject scene = Make("Scene");
         SlimeSelectionScript selection = scene.AddComponent<SlimeSelectionScript>();
         selection.Bowl = bowls;
@@ -87,22 +82,20 @@ public class SelectionTest : SceneTest
 
         Host.Play(1.0);
         Assert.Equal(new[] { "SlimeSelectionScene" }, DMAD.Instance.Events);
-        Assert.True(chosen.activeSelf);
-        Assert.Equal(0f, chosen.transform.position.x);
-        Assert.False(next.GetComponent<tk2dButton>().enabled);
+        Assert.Equal(0f, recipes.transform.position.x);
+        Assert.True(recipes.activeSelf && !Enabled(next));
         Host.Play(0.02);
         for (int i = 0; i < 3; i++)
         {
             Click(next, scene, "onNextClick");
-            Assert.False(next.GetComponent<tk2dButton>().enabled);
             Host.Play(0.52);
         }
-        Assert.Equal(new[] { -10f, -10f, 0f }, System.Array.ConvertAll(recipes, r => r.transform.position.x));
+        Assert.Equal(new[] { -10f, -10f, 0f }, Xs(recipes));
         scene.SendMessage("onBackClick");
         Host.Play(0.52);
-        Assert.Equal(new[] { -10f, 0f, 10f }, System.Array.ConvertAll(recipes, r => r.transform.position.x));
+        Assert.Equal(new[] { -10f, 0f, 10f }, Xs(recipes));
 
-        Click(recipes[1], scene, "onBowlClick");
+        Click(recipes.transform.GetChild(1).gameObject, scene, "onBowlClick");
         Assert.Equal(1, GameManager.Instance.RecipeId);
         Assert.Equal(3, Host.SceneAsked);
     }

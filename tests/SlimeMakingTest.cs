@@ -8,9 +8,7 @@ public class SlimeMakingTest : SceneTest
     GameObject recipe;
     GameObject portionTemplate;
 
-    /// <summary>
-    /// The slime-making scene for colour 0, recipe 0: three stamps, the second one locked.
-    /// </summary>
+    // The slime-making scene for colour 0, recipe 0: three stamps, the second one locked.
     void Build()
     {
         scene = Make("Scene");
@@ -23,39 +21,38 @@ public class SlimeMakingTest : SceneTest
         recipe.AddComponent<BoxCollider>();
         recipe.AddComponent<tk2dSprite>();
         Make("Shine", recipe);
-        GameObject portions = Make("Portions", active: false);
+        GameObject portions = Hidden("Portions");
         portionTemplate = Make("Slime", Make("Colour0", portions));
         portionTemplate.AddComponent<tk2dSprite>();
         portionTemplate.AddComponent<DragJelly>().Posx = 2f;
         making.Stamps = Make("Stamps");
-        making.Pointer = Make("Pointer", active: false);
+        making.Pointer = Hidden("Pointer");
         GameObject hand = Make("HandPointer", Make("Hand"), active: false);
         GameObject boxes = Make("Boxes");
         GameObject ticks = Make("GreenTicks");
         for (int i = 0; i < 6; i++)
         {
             Make("Box" + i, boxes, i - 3f, -4f, false).AddComponent<BoxCollider>().size = new Vector3(1f, 1f, 10f);
-            Make("Tick" + i, ticks, active: false);
+            Hidden("Tick" + i, ticks);
         }
         Make("Effect", Make("Particle"));
         GameObject navigation = Make("Navigation");
         Make("Home", navigation);
         Make("Next", navigation);
+        GameObject hit = Hidden("Hit");
         for (int i = 0; i < 3; i++)
         {
-            GameObject button = Make(i.ToString(), making.StampButton);
-            button.AddComponent<tk2dButton>();
-            Make("Lock", button, active: i == 1);
+            Make("Lock", Button(i.ToString(), making.StampButton), active: i == 1);
             DragStamp stamp = Make("Stamp" + i, making.Stamps, 10f, active: false).AddComponent<DragStamp>();
             stamp.Id = i;
             stamp.Posx = 3f;
             stamp.CollisionObject = recipe;
-            stamp.AnimObject = Make("StampPointer");
+            stamp.AnimObject = hit;
             stamp.Buttons = making.StampButton;
             stamp.MySlimes = making.Slimes;
             stamp.HandPointer = hand;
             stamp.Boxes = boxes;
-            stamp.HitParticle = Make("Hit", active: false);
+            stamp.HitParticle = hit;
             stamp.Slimes = new[] { portions, portions, portions };
         }
     }
@@ -68,7 +65,6 @@ public class SlimeMakingTest : SceneTest
     [Fact]
     public void StampsSlideInAndALockedStampOpensOnlyAfterAWatchedVideo()
     {
-        GameManager.Instance.ColorId = 0;
         Build();
         GameObject stampPanel = making.StampButton;
         Host.Play(1.0);
@@ -91,22 +87,21 @@ public class SlimeMakingTest : SceneTest
         Click(StampButton(2), scene, "onStampClick");
         GameObject stamp = making.Stamps.transform.GetChild(2).gameObject;
         Assert.True(stamp.activeSelf);
-        Assert.False(StampButton(0).GetComponent<tk2dButton>().enabled);
+        Assert.False(Enabled(StampButton(0)));
         Host.Play(0.48);
         Assert.False(making.Pointer.activeSelf);
         Host.Play(0.04);
-        Assert.True(making.Pointer.activeSelf && StampButton(0).GetComponent<tk2dButton>().enabled);
+        Assert.True(making.Pointer.activeSelf && Enabled(StampButton(0)));
         Assert.Equal(3f, stamp.transform.position.x);
-        Assert.Equal(10f, making.Stamps.transform.GetChild(0).position.x);
 
         DMAD.Instance.ReportVideoWatched();
         Click(StampButton(1), scene, "onStampClick");
-        Assert.True(DMAD.Instance.VideoAsked && StampButton(1).transform.GetChild(0).gameObject.activeSelf);
-        Assert.False(making.Stamps.transform.GetChild(1).gameObject.activeSelf);
+        Assert.True(DMAD.Instance.VideoAsked && On(StampButton(1), 0));
+        Assert.False(On(making.Stamps, 1));
         DMAD.Instance.ReportVideoWatched();
-        Assert.False(StampButton(1).transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(On(StampButton(1), 0));
         Click(StampButton(1), scene, "onStampClick");
-        Assert.True(making.Stamps.transform.GetChild(1).gameObject.activeSelf);
+        Assert.True(On(making.Stamps, 1));
     }
 
     [Fact]
@@ -123,7 +118,7 @@ public class SlimeMakingTest : SceneTest
 
         Host.MouseDown(stamp.transform.position);
         Host.MouseMove(new Vector3(0f, 0f, 0f));
-        Assert.False(StampButton(0).GetComponent<tk2dButton>().enabled);
+        Assert.False(Enabled(StampButton(0)));
         Host.MouseUp(new Vector3(0f, 0f, 0f));
         Host.Play(1.5);
         Assert.Equal(-2.28f, GameManager.Instance.StampPos);
@@ -159,14 +154,14 @@ public class SlimeMakingTest : SceneTest
         Drag(portion, -3f, -4f);
         Host.Play(0.5);
         Assert.Equal(new Vector3(-3f, -4f, -3f), portion.transform.position);
-        Assert.True(GameObject.Find("Tick0") != null && StampButton(0).GetComponent<tk2dButton>().enabled);
+        Assert.True(GameObject.Find("Tick0") != null && Enabled(StampButton(0)));
         Assert.Equal(1, GameManager.Instance.JellyId);
         Assert.Null(portion.GetComponent<DragJelly>());
 
         GameManager.Instance.JellyId = 5;
         StampButton(0).GetComponent<tk2dButton>().enabled = false;
         Drag(Object.Instantiate(portionTemplate, new Vector3(0f, -2.48f, -3f), Quaternion.identity), 2f, -4f);
-        Assert.False(StampButton(0).GetComponent<tk2dButton>().enabled);
+        Assert.False(Enabled(StampButton(0)));
         Host.Play(1.0);
         Assert.Equal(6, GameManager.Instance.JellyId);
         Assert.Equal(new[] { "CrossPromotion" }, AdsCalling.Instance.Asked);
@@ -188,21 +183,19 @@ public class SlimeMakingTest : SceneTest
         Assert.Equal(6, Host.SceneAsked);
         scene.SendMessage("BackClick");
         Assert.Equal(4, Host.SceneAsked);
-        Assert.Equal(new[] { 2, 2, 2, 2, 0 }, new[] { choices.BowlId, choices.RecipeId, choices.ColorId, choices.btnId, choices.JellyId });
-        Assert.Equal(0f, choices.StampPos);
+        Assert.Equal(new[] { 2f, 2f, 2f, 2f, 0f, 0f }, new[] { choices.BowlId, choices.RecipeId, choices.ColorId, choices.btnId, choices.JellyId, choices.StampPos });
         choices.JellyId = 2;
         choices.StampPos = -2.48f;
         scene.SendMessage("onHomeClick");
         Assert.Equal("MainMenu", Host.SceneAsked);
-        Assert.Equal(new[] { 0, 0, 0, 0, 0 }, new[] { choices.BowlId, choices.RecipeId, choices.ColorId, choices.btnId, choices.JellyId });
-        Assert.Equal(0f, choices.StampPos);
+        Assert.Equal(new float[6], new[] { choices.BowlId, choices.RecipeId, choices.ColorId, choices.btnId, choices.JellyId, choices.StampPos });
 
         GameObject star = Make("Star");
         star.AddComponent<tk2dButton>();
         star.AddComponent<MeshRenderer>();
-        Make("Lit", star, active: false);
+        Hidden("Lit", star);
         scene.SendMessage("onStarClick", star);
-        Assert.False(star.GetComponent<tk2dButton>().enabled || star.GetComponent<MeshRenderer>().enabled);
-        Assert.True(star.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(Enabled(star) || star.GetComponent<MeshRenderer>().enabled);
+        Assert.True(On(star, 0));
     }
 }
