@@ -45,7 +45,7 @@ public class AnimationTest : SceneTest
         GameObject navigation = Group("Navigation", 3, true);
 
         Host.Play(0.35);
-        Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => On(stars, i)));
+        Assert.Equal(new[] { true, true, false, false }, Enumerable.Range(0, 3).Select(i => On(stars, i)).Append(rising.GetComponent<AudioSource>().enabled));
         Host.Play(0.35);
         Assert.Equal(new Vector3(2f, 1f, 0f), drop.transform.position);
         Assert.True(drop.GetComponent<Animator>().enabled && dropIn.Stars.activeSelf);
@@ -121,6 +121,8 @@ public class AnimationTest : SceneTest
         Assert.InRange(first.Length, 1, 2);
         Host.Play(2.0);
         Assert.NotEqual(first, Shown());
+        Host.Play(2.0);
+        Assert.InRange(Shown().Length, 1, 2);
         Assert.InRange(paste.color.a, 0.999f, 1.011f);
     }
 }

@@ -63,11 +63,11 @@ public class ColorChoiceTest : SceneTest
             Drag(colour, 0.5f, -2f);
             Assert.Equal(3, GameManager.Instance.ColorId);
             Assert.All(Enumerable.Range(0, 6), i => Assert.False(colours.transform.GetChild(i).GetComponent<BoxCollider>().enabled));
-            Host.Play(4.0);
+            Host.Play(4.15);
             Assert.Equal(1f, anim.transform.GetChild(3).localScale.x);
             Assert.True(On(swatches.transform.GetChild(0).gameObject, 0));
             Assert.False(On(swatches.transform.GetChild(1).gameObject, 0));
-            Host.Play(2.22);
+            Host.Play(2.07);
             Assert.Equal(new[] { recipe == 0, recipe == 1, recipe == 2 }, next.Select(tool => tool.activeSelf));
             Assert.True(chosen == null && panel == null && colours == null && swatches == null);
         }

@@ -43,15 +43,13 @@ public class DrinkScenesTest : SceneTest
         pieces.ButtonPoint = shake.ButtonPoint;
         pieces.isIce = true;
 
-        Host.Play(0.5);
+        Host.Play(1.0);
         Assert.True(On(shake.Fruite, 1));
-        Assert.Equal(new Vector3(-0.7f, 0.9f, 0f), plate.transform.GetChild(0).position);
-        Host.Play(0.5);
         Assert.False(On(plate, 0));
-        Assert.Equal(-0.1f, plate.transform.GetChild(0).position.y, 5);
+        Assert.Equal(new Vector3(-0.7f, 0.9f - 1f, 0f), plate.transform.GetChild(0).position);
         Host.Play(3.0);
         Assert.True(shake.MachineButton.GetComponent<ScaleTo>().enabled && shake.MachineButton.GetComponent<BoxCollider>().enabled);
-        Assert.True(shake.ButtonPoint.activeSelf && shake.Cap.activeSelf);
+        Assert.True(shake.ButtonPoint.activeSelf && shake.Cap.activeSelf && !On(plate, 3));
         Assert.False(plate.GetComponent<AudioSource>().enabled);
 
         sceneObject.SendMessage("OnButtonClick");

@@ -16,8 +16,7 @@ public class MainMenuTest : SceneTest
         GameManager.Instance.isMute = true;
 
         Host.Play(0.1);
-        Assert.True(music.mute && AudioListener.pause && menu.SoundOffButton.activeSelf);
-        Assert.False(menu.MusicButton.activeSelf);
+        Assert.True(music.mute && AudioListener.pause && menu.SoundOffButton.activeSelf && !menu.MusicButton.activeSelf);
         Assert.Equal(new[] { "MainMenu" }, DMAD.Instance.Events);
         Assert.True(DMAD.Instance.MoreFunShown);
 

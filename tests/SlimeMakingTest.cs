@@ -76,18 +76,18 @@ public class SlimeMakingTest : SceneTest
         Assert.Equal(0f, stampPanel.transform.position.x);
         scene.SendMessage("onNextClick");
         Host.Play(0.5);
-        scene.SendMessage("onNextClick");
-        Host.Play(0.5);
         Assert.Equal(-4.69f, stampPanel.transform.position.x);
         scene.SendMessage("onBackClick");
         scene.SendMessage("onBackClick");
         Host.Play(0.5);
         Assert.Equal(0f, stampPanel.transform.position.x);
+        scene.SendMessage("onNextClick");
+        Host.Play(0.5);
+        Assert.Equal(-4.69f, stampPanel.transform.position.x);
 
         Click(StampButton(2), scene, "onStampClick");
         GameObject stamp = making.Stamps.transform.GetChild(2).gameObject;
-        Assert.True(stamp.activeSelf);
-        Assert.False(Enabled(StampButton(0)));
+        Assert.True(stamp.activeSelf && !Enabled(StampButton(0)));
         Host.Play(0.48);
         Assert.False(making.Pointer.activeSelf);
         Host.Play(0.04);
