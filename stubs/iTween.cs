@@ -15,7 +15,6 @@ public class iTween : MonoBehaviour
 
     public enum LoopType
     {
-        none,
         pingPong
     }
 
