@@ -1,9 +1,12 @@
 // Stand-in for iTween, the tweening library that the scripts in src/ call, which can't be had here.
 // Written from its callers: each tween is a behaviour on the object it moves, so it runs in the
 // host's frames, pauses while its object is hidden and stops with it. It steps in LateUpdate, so a
-// tween started in an Update runs in that frame even when an Update starts one every frame.
+// tween started in an Update runs in that frame. A call whose arguments all equal those of a running
+// tween of its kind on the object is dropped and the running one goes on, so an Update can start a
+// tween on every frame; a call that differs in any argument replaces the running one.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -87,6 +90,11 @@ public class iTween : MonoBehaviour
 
     static void Launch(GameObject target, Hashtable args, string kind)
     {
+        if (target.components.OfType<iTween>().Any(t => t.kind == kind && !t.stopped && t.args.Count == args.Count
+                && args.Keys.Cast<object>().All(key => Equals(t.args[key], args[key]))))
+        {
+            return;
+        }
         Stop(target, kind);
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;

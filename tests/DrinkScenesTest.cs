@@ -127,8 +127,7 @@ public class DrinkScenesTest : SceneTest
             Assert.True(On(choices[r], 1));
             Host.Play(1.0);
         }
-        Host.Play(5.0);
-        Assert.Equal(-2.24f, last.Buttons.transform.GetChild(3).position.y, 1);
+        Assert.Equal(-2.24f, last.Buttons.transform.GetChild(3).position.y);
 
         sceneObject.SendMessage("onDrinkClick");
         Assert.False(last.Panel.activeSelf || last.Topins.activeSelf || last.Buttons.activeSelf || last.Back.activeSelf);
