@@ -108,6 +108,7 @@ public class DragCollide : MonoBehaviour
         // the tool cannot be grabbed while it travels back.
         this.gameObject.GetComponent<BoxCollider>().enabled = false;
         iTween.MoveTo(this.gameObject, iTween.Hash("x", Posx, "y", Posy, "time", 0.5f, "easetype", iTween.EaseType.linear));
+        iTween.RotateTo(this.gameObject, iTween.Hash("z", OnUpRotaion, "time", 0.5f, "easetype", iTween.EaseType.linear));
         if (Id != 2 && Id != 3)
         {
             iTween.ScaleTo(this.gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.5f, "easetype", iTween.EaseType.linear));

@@ -68,6 +68,7 @@ public class DragJelly : MonoBehaviour
         // Returns to the shared GameManager StampPos height, not to Posy, because the stamp sets
         // that value for each portion.
         iTween.MoveTo(this.gameObject, iTween.Hash("x", Posx, "y", GameManager.Instance.StampPos, "time", 0.5f, "easetype", iTween.EaseType.linear));
+        iTween.RotateTo(this.gameObject, iTween.Hash("z", OnUpRotaion, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.ScaleTo(this.gameObject, iTween.Hash("x", 0.8, "y", 0.8, "time", 0.5f, "easetype", iTween.EaseType.linear));
         Invoke("StartScalling", 0.5f);
     }

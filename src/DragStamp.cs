@@ -68,6 +68,7 @@ public class DragStamp : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         this.gameObject.GetComponent<BoxCollider>().enabled = false;
         iTween.MoveTo(this.gameObject, iTween.Hash("x", Posx, "y", Posy, "time", 0.5f, "easetype", iTween.EaseType.linear));
+        iTween.RotateTo(this.gameObject, iTween.Hash("z", OnUpRotaion, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.ScaleTo(this.gameObject, iTween.Hash("x", 0.8, "y", 0.8, "time", 0.5f, "easetype", iTween.EaseType.linear));
         Invoke("StartScalling", 0.5f);
     }

@@ -21,6 +21,7 @@ public class MixingToolsTest : SceneTest
             drag.Id = id;
             drag.Posx = -2f;
             drag.Posy = -2f;
+            drag.OnDownRotaion = 20f;
             drag.CollisionObject = bowl;
             drag.TubeCapPouint = Hidden("CapPointer");
             drag.MainPointer = Hidden("MainPointer");
@@ -41,6 +42,7 @@ public class MixingToolsTest : SceneTest
                 Host.Play(0.32);
                 Assert.True(tool.GetComponent<BoxCollider>().enabled);
                 Assert.Equal(new Vector3(-2f, -2f, 0f), tool.transform.position);
+                Assert.Equal(0f, tool.transform.localRotation.eulerAngles.z);
             }
 
             Host.MouseDown(tool.transform.position);
