@@ -27,7 +27,7 @@ public class ParticleScript : MonoBehaviour {
 		transform.GetChild(prev).gameObject.SetActive (false);
         transform.GetChild(prev2).gameObject.SetActive(false);
         // Draws again until the new pair differs from the last one.
-        while(id == prev || (id==prev2 && id2==prev || id2==prev2))
+        while((id == prev && id2==prev2) || (id==prev2 && id2==prev))
 		{
 			id = Random.Range(0, this.gameObject.transform.childCount);
             id2 = Random.Range(0, this.gameObject.transform.childCount);

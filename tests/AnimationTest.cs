@@ -107,11 +107,11 @@ public class AnimationTest : SceneTest
         tk2dSprite paste = Make("Paste").AddComponent<tk2dSprite>();
         paste.color = new Color(0.5f, 0f, 0f, 0f);
         paste.gameObject.AddComponent<ColorMixAnim>();
-        GameObject particles = Group("Particles", 6);
+        GameObject particles = Group("Particles", 2);
         particles.AddComponent<ParticleScript>();
         string Shown()
         {
-            return string.Concat(Enumerable.Range(0, 6).Where(i => On(particles, i)));
+            return string.Concat(Enumerable.Range(0, 2).Where(i => On(particles, i)));
         }
 
         Host.Play(0.1);
