@@ -33,6 +33,7 @@ public class ShakeMaking : MonoBehaviour {
     public void OnButtonClick()
     {
         ButtonPoint.SetActive(false);
+        MachineButton.GetComponent<BoxCollider>().enabled = false;
         // Set while blending and cleared on Next.
         GameManager.Instance.isFromShaking = true;
         // Waits out the 3-second loading screen if it is still showing before starting the
