@@ -13,10 +13,10 @@ public class AntiClockRotate360 : MonoBehaviour {
     /// over Speed seconds, so a full turn takes 2 × Speed.
     /// </summary>
     IEnumerator StartRotation() {
-        float a = Random.Range(0f, 1f);
-        float b = Random.Range(0f, 1f);
-        float c = Random.Range(0f, 1f);
-        gameObject.transform.GetComponent<tk2dSprite>().color = new Color(a, b, c, 1.00f);
+        float red = Random.Range(0f, 1f);
+        float green = Random.Range(0f, 1f);
+        float blue = Random.Range(0f, 1f);
+        gameObject.transform.GetComponent<tk2dSprite>().color = new Color(red, green, blue, 1.00f);
         iTween.RotateTo(
             gameObject,
             iTween.Hash(

@@ -12,10 +12,10 @@ public class Rotate360 : MonoBehaviour {
 	/// seconds each.
 	/// </summary>
 	IEnumerator StartRotation(){
-		float value1 = Random.Range (0f, 1f);
-		float value2 = Random.Range (0f, 1f);
-		float value3 = Random.Range (0f, 1f);
-		this.gameObject.transform.GetComponent<tk2dSprite> ().color = new Color (value1, value2, value3, 1f);
+		float red = Random.Range (0f, 1f);
+		float green = Random.Range (0f, 1f);
+		float blue = Random.Range (0f, 1f);
+		this.gameObject.transform.GetComponent<tk2dSprite> ().color = new Color (red, green, blue, 1f);
 		iTween.RotateTo(this.gameObject, iTween.Hash ("z", -180f, "time", Speed, "easetype", iTween.EaseType.linear));
 		yield return new WaitForSeconds (Speed);
 		iTween.RotateTo(this.gameObject, iTween.Hash ("z", -360f, "time", Speed, "easetype", iTween.EaseType.linear));
