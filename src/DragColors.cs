@@ -83,11 +83,11 @@ public class DragColors : MonoBehaviour {
 			// The mixing scene indexes mixer children with ColorId, so Id must follow the same
 			// child order as Btns and AnimObject.
 			GameManager.Instance.ColorId = Id;
-			StartCoroutine (SodaCollision ());
+			StartCoroutine (ColorCollision ());
 		}
 	}
 
-	IEnumerator SodaCollision()
+	IEnumerator ColorCollision()
 	{
 		iTween.MoveTo (gameObject, iTween.Hash ("x", -.11f, "y", 1.68f, "time", .5f, "easetype", iTween.EaseType.linear));
 		// Pour timing is 0.5 s move, 0.5 s pause and 3 s shrink, so onComplete starts after 4 s.
