@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class MainMenu : MonoBehaviour
 {
     /// <summary>
-    /// Nothing in the shown code reads or changes this flag.
+    /// Nothing reads or changes this flag.
     /// </summary>
     private bool isFading = true;
     public GameObject loadingImage;
